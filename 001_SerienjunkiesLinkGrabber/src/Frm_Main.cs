@@ -20,7 +20,9 @@ using Gurock.SmartInspect;
 using LORLALIN.Tools;
 using LORLALIN.Updater;
 using LORLALIN.Wunschliste_de;
+using Serienjunkies_LinkGrabber.Logic;
 using Serienjunkies_LinkGrabber.Properties;
+using Serienjunkies_LinkGrabber.Table_Datafiles;
 using static System.Linq.Enumerable;
 
 
@@ -154,6 +156,7 @@ namespace Serienjunkies_LinkGrabber
         private void CheckDatabase()
         {
             SiAuto.Main.LogMessage("CheckDatabase...");
+            Directory.CreateDirectory(Path.GetDirectoryName(Globe.Database));
 
             if (!File.Exists(Globe.Database))
             {

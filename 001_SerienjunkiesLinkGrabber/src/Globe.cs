@@ -22,7 +22,7 @@ namespace Serienjunkies_LinkGrabber
             {
                 // Per-user location under LocalApplicationData; OLD_Database points beside the
                 // executable instead.
-                return string.Format("{0}\\Serienjunkies_LinkGrabber\\db.sqlite", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+                return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Serienjunkies_LinkGrabber", "db.sqlite");
             }
         }
 
@@ -30,7 +30,7 @@ namespace Serienjunkies_LinkGrabber
         {
             get
             {
-                return string.Format("{0}\\db.sqlite", Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location));
+                return Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), "db.sqlite");
             }
         }
 

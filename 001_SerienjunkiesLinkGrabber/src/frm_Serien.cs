@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Dapper;
+using Serienjunkies_LinkGrabber.Table_Datafiles;
 
 namespace Serienjunkies_LinkGrabber {
     /// <summary>
