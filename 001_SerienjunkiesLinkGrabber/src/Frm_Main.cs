@@ -530,7 +530,7 @@ namespace Serienjunkies_LinkGrabber
                 if (cbo_Browser.Checked)
                 {
                     // The shell opens the URL with the default handler.
-                    Process.Start(@linkURL);
+                    Globe.OpenUrl(@linkURL);
                     cb_Download.Focus();
                 }
 
@@ -784,7 +784,7 @@ namespace Serienjunkies_LinkGrabber
             if (MessageBox.Show(MessageString, Text + " Update check", MessageBoxButtons.YesNo,
                     MessageBoxIcon.Asterisk) == DialogResult.Yes)
             {
-                Process.Start(new ProcessStartInfo("https://www.toolsite.example/serienjunkies-linkgrabber/"));
+                Globe.OpenUrl("https://www.toolsite.example/serienjunkies-linkgrabber/");
             }
         }
 
@@ -875,7 +875,7 @@ namespace Serienjunkies_LinkGrabber
 
         private void pb_Spenden_Click(object sender, EventArgs e)
         {
-            Process.Start(new ProcessStartInfo("https://www.paypal.me/ExampleDonor"));
+            Globe.OpenUrl("https://www.paypal.me/ExampleDonor");
         }
         #endregion
 

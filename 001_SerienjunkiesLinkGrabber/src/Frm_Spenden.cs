@@ -16,17 +16,17 @@ namespace Serienjunkies_LinkGrabber
         /// </summary>
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            Process.Start(new ProcessStartInfo("https://www.paypal.me/ExampleDonor"));
+            Globe.OpenUrl("https://www.paypal.me/ExampleDonor");
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo("https://code.example/linkgrabber/LICENSE.md"));
+            Globe.OpenUrl("https://code.example/linkgrabber/LICENSE.md");
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(new ProcessStartInfo("http://artwork.example/?p=8119"));
+            Globe.OpenUrl("http://artwork.example/?p=8119");
         }
     }
 }

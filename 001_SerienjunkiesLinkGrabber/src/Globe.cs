@@ -2,6 +2,7 @@ namespace Serienjunkies_LinkGrabber
 {
     using LORLALIN.Updater;
     using System;
+    using System.Diagnostics;
     using System.IO;
     using System.Net;
     using System.Text.RegularExpressions;
@@ -69,6 +70,18 @@ namespace Serienjunkies_LinkGrabber
 
             return result;
         }
+        /// <summary>
+        /// Opens the URL with the default browser. Mono on Linux finds xdg-open for Process.Start(url)
+        /// but does not start it, so there xdg-open is started directly.
+        /// </summary>
+        public static void OpenUrl(string url)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + url + "\"");
+            else
+                Process.Start(url);
+        }
+
         public static HttpStatusCode GetStatusCode(string Url)
         {
             // Addresses without ".org" are reported as NotFound without any request being sent.
