@@ -80,7 +80,7 @@ namespace LORLALIN.FileHelper
             {
                 if (IsLinux)
                 {
-                    System.Diagnostics.Process.Start("mono", string.Format("{0} {1}", Path.Combine(targetDir, startFile), startArg));
+                    System.Diagnostics.Process.Start("mono", string.Format("\"{0}\" {1}", Path.Combine(targetDir, startFile), startArg));
                 }
                 else
                 {
