@@ -71,7 +71,7 @@ namespace Serienjunkies_LinkGrabber {
 
         private void btn_Check_Click(object sender, EventArgs e) {
             foreach (var url in new[] {
-                                          tb_Url.Text.Replace("http://serienjunkies.org/", "http://serienjunkies.org/serie/"),
+                                          tb_Url.Text.Replace("http://serienjunkies.org/serie/", "http://serienjunkies.org/").Replace("http://serienjunkies.org/", "http://serienjunkies.org/serie/"),
                                           "http://serienjunkies.org/serie/" + tb_Url.Text
                                       }) {
                 // For a bare name the first candidate is not absolute and is skipped here.
