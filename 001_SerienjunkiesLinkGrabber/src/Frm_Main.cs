@@ -704,7 +704,7 @@ namespace Serienjunkies_LinkGrabber
             // If no branch matches, such as when an index is -1, the list stays empty.
             if (filterStaffel == 0 && filterQualli == 0)
             {
-                list = DownloadList;
+                list = DownloadList.Where(x => x.Title.Split('-').Last().Contains(crew)).ToList();
             }
             else if (filterQualli == 1 && filterStaffel > 0)
             {
