@@ -182,11 +182,22 @@ namespace SerienjunkiesLinkGrabber.Tests
             return new SQLiteConnection(Globe.ConnetionsString);
         }
 
+        /// <summary>Starts the program, adds the series as a user types them, and starts it again.</summary>
+        protected frm_Main StartWithSeries(params string[] typed)
+        {
+            StartMain();
+            foreach (var series in typed)
+                AddSeries(series);
+            Messages.Clear();
+            return StartMain();
+        }
+
         /// <summary>Adds a series through Serien Verwaltung's "Neu" dialog, as a user types it.</summary>
         protected void AddSeries(string typed)
         {
             using (var add = new frm_AddSerie())
             {
+                add.Show();
                 Get<TextBox>(add, "tb_Url").Text = typed;
                 Get<Button>(add, "btn_Save").PerformClick();
             }
