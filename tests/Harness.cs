@@ -74,6 +74,13 @@ namespace SerienjunkiesLinkGrabber.Tests
             }
         }
 
+        /// <summary>Waits until the browser stand-in has been handed that many URLs.</summary>
+        public static void WaitForBrowser(int count)
+        {
+            for (var i = 0; i < 100 && (!File.Exists(BrowserLog) || File.ReadAllLines(BrowserLog).Length < count); i++)
+                Thread.Sleep(100);
+        }
+
         public static string NewFolder()
         {
             var folder = Path.Combine(Path.GetTempPath(), "sjlg-" + Guid.NewGuid().ToString("N").Substring(0, 8));

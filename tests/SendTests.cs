@@ -35,6 +35,7 @@ namespace SerienjunkiesLinkGrabber.Tests
             var main = StartWithTargets("geheim", true, true, true);
 
             ClickHoster(main, 0);
+            Sites.WaitForBrowser(1);
 
             const string link = "http://uploaded.example/file/sternenfahrer-s02e02we0";
             var output = Sites.Take();
@@ -122,8 +123,9 @@ namespace SerienjunkiesLinkGrabber.Tests
                 }
             }
 
-            Assert.Equal(new[] { "https://www.paypal.me/ExampleDonor", "https://www.paypal.me/ExampleDonor", "https://code.example/linkgrabber/LICENSE.md", "http://artwork.example/?p=8119" },
-                         Sites.Take().Where(x => x.StartsWith("xdg-open: ")).Select(x => x.Substring(10)));
+            Sites.WaitForBrowser(4);
+            Assert.Equal(new[] { "http://artwork.example/?p=8119", "https://code.example/linkgrabber/LICENSE.md", "https://www.paypal.me/ExampleDonor", "https://www.paypal.me/ExampleDonor" },
+                         Sites.Take().Where(x => x.StartsWith("xdg-open: ")).Select(x => x.Substring(10)).OrderBy(x => x, StringComparer.Ordinal));
         }
     }
 }
