@@ -12,7 +12,6 @@ namespace Serienjunkies_LinkGrabber
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new frm_Main());
         }
     }
