@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using Dapper;
 using Serienjunkies_LinkGrabber;
 using Serienjunkies_LinkGrabber.Properties;
 using Xunit;

@@ -69,7 +69,6 @@ namespace SerienjunkiesLinkGrabber.Tests
             }
 
             // The chosen targets come back at the next start; an empty host keeps its box off.
-            Get<CheckBox>(main, "cbo_Pyload").Checked = Get<CheckBox>(main, "cbo_JDownloader").Checked = true;
             Settings.Default.cbo_Pyload = Settings.Default.cbo_JDonwloader = true;
             Settings.Default.Save();
             SaveDownloaderSettings("geheim", jdHost: "");

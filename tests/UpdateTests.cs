@@ -127,9 +127,9 @@ namespace SerienjunkiesLinkGrabber.Tests
         {
             var app = Path.Combine(Sites.NewFolder(), "Serienjunkies Linkgrabber");
             var update = Sites.NewFolder();
+            Directory.CreateDirectory(app);
             foreach (var file in Directory.GetFiles(Base))
             {
-                Directory.CreateDirectory(app);
                 File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
                 File.Copy(file, Path.Combine(update, Path.GetFileName(file)));
             }
