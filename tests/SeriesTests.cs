@@ -94,19 +94,19 @@ namespace SerienjunkiesLinkGrabber.Tests
             WaitIdle(main);
 
             qualli.SelectedIndex = 2;
-            Call(main, "Control_Leave", qualli, EventArgs.Empty);
             Assert.Equal(new[] { "Sternenfahrer.S02E02.German.720p.WEB.x264-NORDLICHT", "Sternenfahrer.S02E01.German.720p.WEB.x264-NORDLICHT", "Sternenfahrer.S02E01.720p.WEB.x264-WELLE" },
                          Items(Get<ComboBox>(main, "cb_Download"), "Title"));
             Assert.Equal(new[] { "Alle", "NORDLICHT", "WELLE" }, Items(crew));
             Get<CheckBox>(main, "cbo_German").Checked = true;
             crew.SelectedIndex = 2;
-            Call(main, "Control_Leave", crew, EventArgs.Empty);
+            Call(crew, "OnLeave", EventArgs.Empty);
             Assert.Empty(Items(Get<ComboBox>(main, "cb_Download"), "Title"));
             crew.SelectedIndex = 1;
-            Call(main, "Control_Leave", crew, EventArgs.Empty);
             var filtered = new[] { "Sternenfahrer.S02E02.German.720p.WEB.x264-NORDLICHT", "Sternenfahrer.S02E01.German.720p.WEB.x264-NORDLICHT" };
             Assert.Equal(filtered, Items(Get<ComboBox>(main, "cb_Download"), "Title"));
 
+            // Mono raises Click, not MouseClick, when the season combo is clicked to change it.
+            Call(staffel, "OnClick", EventArgs.Empty);
             staffel.SelectedIndex = 1;
             Assert.Empty(Items(Get<ComboBox>(main, "cb_Download"), "Title"));
             staffel.SelectedIndex = 2;

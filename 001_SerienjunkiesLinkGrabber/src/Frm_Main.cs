@@ -881,7 +881,7 @@ namespace Serienjunkies_LinkGrabber
 
         #region Eventhandler
         /// <summary>
-        /// Two overloads let one name serve both Leave (EventHandler) and MouseClick
+        /// Two overloads let one name serve Leave and Click (EventHandler) and MouseClick
         /// (MouseEventHandler) in the designer wiring.
         /// </summary>
         private void Control_Leave(object sender, EventArgs e)

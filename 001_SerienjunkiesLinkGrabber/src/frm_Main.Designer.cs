@@ -95,6 +95,7 @@ namespace Serienjunkies_LinkGrabber
             this.cb_Staffel.TabIndex = 10002;
             this.cb_Staffel.SelectedIndexChanged += new System.EventHandler(this.cb_Staffel_SelectedIndexChanged);
             this.cb_Staffel.MouseClick += new System.Windows.Forms.MouseEventHandler(this.Control_Leave);
+            this.cb_Staffel.Click += new System.EventHandler(this.Control_Leave);
             // 
             // cb_Qualli
             // 
@@ -114,6 +115,7 @@ namespace Serienjunkies_LinkGrabber
             this.cb_Qualli.Text = "Alle";
             this.cb_Qualli.SelectedIndexChanged += new System.EventHandler(this.cb_Qualität_SelectedIndexChanged);
             this.cb_Qualli.MouseClick += new System.Windows.Forms.MouseEventHandler(this.Control_Leave);
+            this.cb_Qualli.Click += new System.EventHandler(this.Control_Leave);
             // 
             // label1
             // 
