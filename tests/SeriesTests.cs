@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using LORLALIN.Wunschliste_de;
 using Serienjunkies_LinkGrabber;
 using Serienjunkies_LinkGrabber.Logic;
 using Serienjunkies_LinkGrabber.Properties;
@@ -132,6 +134,11 @@ namespace SerienjunkiesLinkGrabber.Tests
             WaitIdle(main);
             Assert.Equal("Mi. 16.12.2026 20:15 [2|3] Die dunkle Seite", label.Text);
             Assert.False(Get<PictureBox>(main, "pb_NetPlayWait").Visible);
+
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            var next = Wunschliste_de.GetSerienNextPlay("sternenfahrer");
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Assert.Equal(new DateTime(2026, 12, 16, 20, 15, 0), next.DatumZeit);
         }
 
         [Fact]

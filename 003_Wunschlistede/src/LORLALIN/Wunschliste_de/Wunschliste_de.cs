@@ -1,6 +1,7 @@
 using HtmlAgilityPack;
 
 using System;
+using System.Globalization;
 using System.Linq;
 namespace LORLALIN.Wunschliste_de
 {
@@ -34,16 +35,17 @@ namespace LORLALIN.Wunschliste_de
 					var docEpg = docWeb.Load("http://www.wunschliste.de" + url);
 
 					var programm = docEpg.DocumentNode.SelectSingleNode("//div[@class='l']");
-					var nameDesc = programm.SelectSingleNode("//span[@class='l4']/a").InnerText.Replace("NEU", "");
-					var staffelS = programm.SelectSingleNode("//span[@class='epg_st']").InnerText;
-					var episodeS = programm.SelectSingleNode("//span[@class='epg_ep']").InnerText;
-					var senderS = programm.SelectSingleNode("//span[@class='l1']").GetAttributeValue("title", "");
-					var wochentag = programm.SelectSingleNode("//span[@class='l2a']").InnerText;
-					var datum = programm.SelectSingleNode("//span[@class='l2b']").InnerText;
-					var zeit = programm.SelectSingleNode("//span[@class='l2c']").InnerText;
-					// Turns a time like "20.15 h" into "20:15" so DateTime.Parse accepts it.
+					var nameDesc = programm.SelectSingleNode(".//span[@class='l4']/a").InnerText.Replace("NEU", "");
+					var staffelS = programm.SelectSingleNode(".//span[@class='epg_st']").InnerText;
+					var episodeS = programm.SelectSingleNode(".//span[@class='epg_ep']").InnerText;
+					var senderS = programm.SelectSingleNode(".//span[@class='l1']").GetAttributeValue("title", "");
+					var wochentag = programm.SelectSingleNode(".//span[@class='l2a']").InnerText;
+					var datum = programm.SelectSingleNode(".//span[@class='l2b']").InnerText;
+					var zeit = programm.SelectSingleNode(".//span[@class='l2c']").InnerText;
+					// Turns a time like "20.15 h" into "20:15" so DateTime.Parse accepts it with the
+					// site's German day.month order.
 					zeit = zeit.Replace(" h", "").Replace(".", ":");
-					var dtm = DateTime.Parse(datum + " " + zeit);
+					var dtm = DateTime.Parse(datum + " " + zeit, CultureInfo.GetCultureInfo("de-DE"));
 					var nextPlay = new NextPlay { Name = nameDesc, Staffel = int.Parse(staffelS), Episode = int.Parse(episodeS), Sender = senderS, WochenTag = wochentag, DatumZeit = dtm };
 
 					return nextPlay;
