@@ -99,6 +99,9 @@ namespace SerienjunkiesLinkGrabber.Tests
             download.PerformClick();
             Assert.Equal(new[] { "sternenfahrer-s01e01we1", "sternenfahrer-s01e01no1", "sternenfahrer-s01e02we1" },
                          Sites.Take().Where(x => x.StartsWith("JDownloader")).Select(x => x.Split('/').Last()));
+            using (var db = Db())
+                Assert.Equal(new[] { "Sternenfahrer.S01E01.720p.HDTV.x264-WELLE", "Sternenfahrer.S01E01.German.1080p.BluRay.x264-NORDLICHT", "Sternenfahrer.S01E02.German.WEB.x264-WELLE" },
+                             db.Query<string>("select distinct Episode from DownloadedEpisodes order by Episode"));
 
             hoster.SelectedIndex = 0;
             download.PerformClick();

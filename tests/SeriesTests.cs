@@ -33,6 +33,9 @@ namespace SerienjunkiesLinkGrabber.Tests
                 Get<TextBox>(add, "tb_Url").Text = "sternenfahrer";
                 Get<Button>(add, "btn_Check").PerformClick();
                 Assert.Equal("Erkannt als: Sternenfahrer", Get<Label>(add, "lb_SerienTitel").Text);
+                Get<TextBox>(add, "tb_Url").Text = "gibtsnicht";
+                Get<Button>(add, "btn_Save").PerformClick();
+                Get<TextBox>(add, "tb_Url").Text = "sternenfahrer";
                 Get<Button>(add, "btn_Save").PerformClick();
             }
             AddSeries("http://serienjunkies.org/serie/hafenkante-hamburg/");
@@ -40,7 +43,7 @@ namespace SerienjunkiesLinkGrabber.Tests
             AddSeries("gibtsnicht");
             AddSeries("http://example.com/serie/sternenfahrer");
 
-            Assert.Equal(new[] { "Schon vorhanden!", "Nicht gültig!", "Nicht gültig!" }, Messages.Select(x => x.Split(':')[0]));
+            Assert.Equal(new[] { "Nicht gültig!", "Schon vorhanden!", "Nicht gültig!", "Nicht gültig!" }, Messages.Select(x => x.Split(':')[0]));
             var main = StartMain();
             Assert.Equal(new[] { "Hafenkante Hamburg", "Sternenfahrer" }, Items(Get<ComboBox>(main, "cb_Serie"), "Name"));
         }
@@ -55,6 +58,9 @@ namespace SerienjunkiesLinkGrabber.Tests
                 var list = Get<ComboBox>(serien, "cb_Serien");
                 list.SelectedIndex = 1;
                 Get<CheckBox>(serien, "cb_Aktiv").Checked = false;
+                list.SelectedIndex = 0;
+                list.SelectedIndex = 1;
+                Assert.False(Get<CheckBox>(serien, "cb_Aktiv").Checked);
                 Assert.Equal(new[] { "Hafenkante Hamburg" }, new ListGrabbedSeries().ListOfGrabbedSeries.Select(x => x.Name));
 
                 list.SelectedIndex = 0;
@@ -103,6 +109,9 @@ namespace SerienjunkiesLinkGrabber.Tests
             crew.SelectedIndex = 2;
             Call(crew, "OnLeave", EventArgs.Empty);
             Assert.Empty(Items(Get<ComboBox>(main, "cb_Download"), "Title"));
+            // Windows raises SelectedIndexChanged when the list empties; Mono does not.
+            Call(Get<ComboBox>(main, "cb_Download"), "OnSelectedIndexChanged", EventArgs.Empty);
+            Assert.Empty(Get<GroupBox>(main, "gb_Downloads").Controls);
             crew.SelectedIndex = 1;
             var filtered = new[] { "Sternenfahrer.S02E02.German.720p.WEB.x264-NORDLICHT", "Sternenfahrer.S02E01.German.720p.WEB.x264-NORDLICHT" };
             Assert.Equal(filtered, Items(Get<ComboBox>(main, "cb_Download"), "Title"));

@@ -418,10 +418,12 @@ namespace Serienjunkies_LinkGrabber
         private void cb_Download_SelectedIndexChanged(object sender, EventArgs e)
         {
 
-            var downloadItem = (Download)cb_Download.SelectedItem;
+            // A filter that leaves no releases selects nothing: no hoster buttons, no marker.
+            var downloadItem = (Download)cb_Download.SelectedItem ?? new Download();
 
             cb_Hoster.DataSource = GetHoster(downloadItem.LinkList);
             var offset = 212;
+            foreach (var control in gb_Downloads.Controls.Cast<Control>().ToList()) { control.Dispose(); control.Font.Dispose(); }
             gb_Downloads.Controls.Clear();
             var increaseTop = 0;
             var increaseLeft = 0;
@@ -507,10 +509,10 @@ namespace Serienjunkies_LinkGrabber
         }
 
         /// <summary>
-        /// Sends one link to every checked target. Any exception shows a message and returns before
-        /// the episode is recorded.
+        /// Sends one link to every checked target and records the release that holds it. Any
+        /// exception, or no checked target, shows a message and returns false before that.
         /// </summary>
-        private void Download_Clicked(object sender, EventArgs e, string linkURL, bool messageResponse = true)
+        private bool Download_Clicked(object sender, EventArgs e, string linkURL, bool messageResponse = true)
         {
             try
             {
@@ -555,7 +557,7 @@ namespace Serienjunkies_LinkGrabber
             {
                 MessageBox.Show(ex.Message, @"Fehler!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SiAuto.Main.LogException(ex);
-                return;
+                return false;
             }
 
             // Batch sends pass false so that a single summary replaces the per-link confirmations.
@@ -570,6 +572,7 @@ namespace Serienjunkies_LinkGrabber
             {
                 MessageBox.Show(@"Es wurde keine Aktion gewählt!", @"Ups!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 cbo_Pyload.Focus();
+                return false;
             }
 
             //Episode auf geladen setzen
@@ -580,10 +583,11 @@ namespace Serienjunkies_LinkGrabber
                 connection.Execute(@"INSERT INTO DownloadedEpisodes
                                 (Episode, Downloaded)
                               VALUES
-                                (@episode, 1)", new { episode = cb_Download.SelectedText });
+                                (@episode, 1)", new { episode = DownloadList.First(x => x.LinkList.Any(y => y.Url.AbsoluteUri == linkURL)).Title });
             }
 
             lb_BereitGeladen.Visible = true;
+            return true;
         }
 
         /// <summary>
@@ -900,7 +904,7 @@ namespace Serienjunkies_LinkGrabber
 
         /// <summary>
         /// Sends every link of the currently filtered episodes. A failed link shows its own error
-        /// and the loop continues.
+        /// and the loop continues; the summary shows only when a link was sent.
         /// </summary>
         private void btn_DownloadStaffel_Click(object sender, EventArgs e)
         {
@@ -914,15 +918,17 @@ namespace Serienjunkies_LinkGrabber
             // Undoes SetFilter's descending order, so episodes are sent in ascending title order.
             downloadlist.Reverse();
 
+            var sent = false;
             foreach (var item in downloadlist)
             {
                 foreach (var i in item)
                 {
-                    Download_Clicked(null, null, i.Url.AbsoluteUri, false);
+                    sent |= Download_Clicked(null, null, i.Url.AbsoluteUri, false);
                 }
             }
 
-            MessageBox.Show(@"Der Staffel Download wurde erfolgreich hinzugefügt!", @"Erfoglreich", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            if (sent)
+                MessageBox.Show(@"Der Staffel Download wurde erfolgreich hinzugefügt!", @"Erfoglreich", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             cb_Download.Focus();
         }
         #endregion

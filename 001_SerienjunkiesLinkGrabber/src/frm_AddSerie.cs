@@ -29,7 +29,7 @@ namespace Serienjunkies_LinkGrabber {
 
         private void btn_Save_Click(object sender, EventArgs e) {
             // Re-run the check so the values saved match the current text. If no candidate answers
-            // OK, the values from an earlier check, or null, stay in place.
+            // OK, title and URL are null.
             btn_Check_Click(sender, e);
 
             try {
@@ -70,6 +70,7 @@ namespace Serienjunkies_LinkGrabber {
         }
 
         private void btn_Check_Click(object sender, EventArgs e) {
+            titel = serienURL = null;
             foreach (var url in new[] {
                                           tb_Url.Text.Replace("http://serienjunkies.org/serie/", "http://serienjunkies.org/").Replace("http://serienjunkies.org/", "http://serienjunkies.org/serie/"),
                                           "http://serienjunkies.org/serie/" + tb_Url.Text

@@ -76,6 +76,7 @@ namespace Serienjunkies_LinkGrabber {
             var int_Active = cb_Aktiv.Checked ? 1 : 0;
             // With no selection the box still toggles but nothing is stored.
             if (cb_Serien.SelectedItem != null) {
+                ((GrabbedSeries)cb_Serien.SelectedItem).Aktiv = cb_Aktiv.Checked;
                 using (var dbConnection = new SQLiteConnection(
                             Globe.ConnetionsString)) {
                     dbConnection.Execute(
