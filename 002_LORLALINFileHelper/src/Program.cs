@@ -114,10 +114,9 @@ namespace LORLALIN.FileHelper
         {
             get
             {
-                int P = (int)Environment.OSVersion.Platform;
-                // PlatformID values: 4 is Unix, 6 is MacOSX, and 128 is the Unix value used by
-                // older Mono runtimes.
-                return (P == 4) || (P == 6) || (P == 128);
+                var platform = Environment.OSVersion.Platform;
+                // 128 is the Unix value used by older Mono runtimes; PlatformID has no name for it.
+                return (platform == PlatformID.Unix) || (platform == PlatformID.MacOSX) || ((int)platform == 128);
             }
         }
     }
