@@ -23,7 +23,6 @@ using LORLALIN.Wunschliste_de;
 using Serienjunkies_LinkGrabber.Logic;
 using Serienjunkies_LinkGrabber.Properties;
 using Serienjunkies_LinkGrabber.Table_Datafiles;
-using static System.Linq.Enumerable;
 
 
 namespace Serienjunkies_LinkGrabber
@@ -50,7 +49,7 @@ namespace Serienjunkies_LinkGrabber
         private CheckBox cbo_Pyload;
         private GroupBox groupBox2;
         private MenuStrip menuStrip1;
-        private ToolStripMenuItem testToolStripMenuItem;
+        private ToolStripMenuItem einstellungenToolStripMenuItem;
         private ToolStripMenuItem pyloadEinstellungenToolStripMenuItem;
         private ToolStripMenuItem serienVerwaltenToolStripMenuItem;
         private ToolStripMenuItem spendenToolStripMenuItem;
@@ -228,7 +227,6 @@ namespace Serienjunkies_LinkGrabber
         {
             SiAuto.Main.LogMessage("Grabbing Downloadslinks");
             var html = string.Empty;
-            var resultText = string.Empty;
             try
             {
                 using (var client = new WebClient { Encoding = Encoding.UTF8 })
@@ -242,15 +240,13 @@ namespace Serienjunkies_LinkGrabber
                         "Mozilla/5.0 (compatible; MSIE 10.6; Windows NT 6.1; Trident/5.0; InfoPath.2; SLCC1; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729; .NET CLR 2.0.50727) 3gpp-gba UNTRUSTED/1.0");
                     client.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
 
-                    var iteration = string.Empty;
                     var i = 1;
 
                     // The loop never ends by itself. It requests /page/1/, /page/2/, and so on
                     // until a request throws, and the pages read so far are kept.
                     while (true)
                     {
-                        iteration = client.DownloadString($"{url}/page/{i}/");
-                        html += iteration;
+                        html += client.DownloadString($"{url}/page/{i}/");
                         i++;
                     }
                 }
@@ -266,7 +262,7 @@ namespace Serienjunkies_LinkGrabber
             }
 
             // Entities are decoded once over all pages joined together.
-            resultText = WebUtility.HtmlDecode(html);
+            var resultText = WebUtility.HtmlDecode(html);
 
             try
             {
@@ -406,9 +402,9 @@ namespace Serienjunkies_LinkGrabber
         /// "Alle Hoster" is placed at index 0, and btn_DownloadStaffel_Click treats index 0 as no
         /// hoster filter.
         /// </summary>
-        private object GetHoster(List<Link> downloadList)
+        private object GetHoster(List<Link> linkList)
         {
-            var hoster = downloadList.Select(x => x.Hoster).ToList();
+            var hoster = linkList.Select(x => x.Hoster).ToList();
             hoster.Reverse();
             hoster.Add("Alle Hoster");
             hoster.Reverse();
@@ -452,7 +448,7 @@ namespace Serienjunkies_LinkGrabber
                 };
                 // The C# foreach variable is fresh per iteration, so each button keeps its own
                 // link's URL.
-                button.Click += (Sender, EventArgs) => { Download_Clicked(sender, EventArgs, link.Url.AbsoluteUri); };
+                button.Click += (buttonSender, args) => { Download_Clicked(sender, args, link.Url.AbsoluteUri); };
                 gb_Downloads.Controls.Add(button);
                 increaseLeft = increaseLeft + offset;
             }

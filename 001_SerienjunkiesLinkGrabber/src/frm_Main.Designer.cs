@@ -26,7 +26,7 @@ namespace Serienjunkies_LinkGrabber
             this.groupBox2 = new System.Windows.Forms.GroupBox();
             this.cbo_JDownloader = new System.Windows.Forms.CheckBox();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-            this.testToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.einstellungenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.pyloadEinstellungenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.serienVerwaltenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.spendenToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -249,7 +249,7 @@ namespace Serienjunkies_LinkGrabber
             // 
             this.menuStrip1.BackColor = System.Drawing.Color.White;
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.testToolStripMenuItem,
+            this.einstellungenToolStripMenuItem,
             this.spendenToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -258,14 +258,14 @@ namespace Serienjunkies_LinkGrabber
             this.menuStrip1.TabIndex = 10016;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // testToolStripMenuItem
+            // einstellungenToolStripMenuItem
             // 
-            this.testToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.einstellungenToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.pyloadEinstellungenToolStripMenuItem,
             this.serienVerwaltenToolStripMenuItem});
-            this.testToolStripMenuItem.Name = "testToolStripMenuItem";
-            this.testToolStripMenuItem.Size = new System.Drawing.Size(90, 20);
-            this.testToolStripMenuItem.Text = "Einstellungen";
+            this.einstellungenToolStripMenuItem.Name = "einstellungenToolStripMenuItem";
+            this.einstellungenToolStripMenuItem.Size = new System.Drawing.Size(90, 20);
+            this.einstellungenToolStripMenuItem.Text = "Einstellungen";
             // 
             // pyloadEinstellungenToolStripMenuItem
             // 

@@ -18,7 +18,7 @@ namespace Serienjunkies_LinkGrabber.Table_Datafiles
 
             // The connection is opened per construction and disposed right after the query, so the
             // list holds a snapshot.
-            using (SQLiteConnection conn = new SQLiteConnection(Serienjunkies_LinkGrabber.Globe.ConnetionsString))
+            using (SQLiteConnection conn = new SQLiteConnection(Globe.ConnetionsString))
             {
                 if (inklDeaktive)
                 {
