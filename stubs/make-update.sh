@@ -2,7 +2,7 @@
 # Makes the stand-in update server's update.zip from the program's build output, with the file
 # update-only.txt that only the update holds.
 here="$(cd "$(dirname "$0")" && pwd)"
-build="${PROGRAM_DIR:-$here/../001_SerienjunkiesLinkGrabber/bin/Debug/net48}"
+build="${PROGRAM_DIR:-$here/../SerienjunkiesLinkGrabber/bin/Debug/net48}"
 server="$here/www/www.toolsite.example/update/Serienjunkies Linkgrabber"
 files=$(mktemp -d)
 cp -r "$build"/. "$files" && rm -rf "$files/UpdateTemp"

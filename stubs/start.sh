@@ -3,7 +3,7 @@
 # the stand-ins once the program, and a restart after an update, have ended.
 # Usage: stubs/start.sh [-UpdateOnly]
 here="$(cd "$(dirname "$0")" && pwd)"
-program="${PROGRAM_DIR:-$here/../001_SerienjunkiesLinkGrabber/bin/Debug/net48}/Serienjunkies Linkgrabber.exe"
+program="${PROGRAM_DIR:-$here/../SerienjunkiesLinkGrabber/bin/Debug/net48}/Serienjunkies Linkgrabber.exe"
 python3 "$here/sites.py" "$here/www" &
 sites=$!
 trap 'kill $sites' EXIT
