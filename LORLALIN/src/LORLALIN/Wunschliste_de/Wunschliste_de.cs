@@ -18,17 +18,17 @@ namespace LORLALIN.Wunschliste_de
 				var docWeb = new HtmlWeb();
 				var docSuche = docWeb.Load("http://www.wunschliste.de/suche/" + serienName);
 
-				var selectSingleNode = docSuche.DocumentNode.SelectSingleNode("//li[@id='tabmenu_2']/a[@href]");
+				var epgLink = docSuche.DocumentNode.SelectSingleNode("//li[@id='tabmenu_2']/a[@href]");
 				// Retry with the name in quotes when the plain search shows no second tab
 				// link; if that also finds none, the null node throws below.
-				if (selectSingleNode == null || selectSingleNode.ChildNodes.Count() == 0)
+				if (epgLink == null || epgLink.ChildNodes.Count() == 0)
 				{
 					docSuche = docWeb.Load("http://www.wunschliste.de/suche/\"" + serienName + "\"/");
-					selectSingleNode = docSuche.DocumentNode.SelectSingleNode("//li[@id='tabmenu_2']/a[@href]");
+					epgLink = docSuche.DocumentNode.SelectSingleNode("//li[@id='tabmenu_2']/a[@href]");
 				}
 
 				// The href is site-relative, so it is appended to the host.
-				var url = selectSingleNode.GetAttributeValue("href", "");
+				var url = epgLink.GetAttributeValue("href", "");
 
 				var docEpg = docWeb.Load("http://www.wunschliste.de" + url);
 
